@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Drawing;
@@ -9,6 +11,7 @@ using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Resources;
+using Microsoft.Win32;
 
 namespace LanneVan
 {
@@ -733,7 +736,6 @@ namespace LanneVan
             InstallTableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
             InstallTableLayoutPanel.Size = new Size(1090, 225);
             InstallTableLayoutPanel.TabIndex = 2;
-            InstallTableLayoutPanel.Visible = false;
 
             UnInstallRadioButton.AutoSize = true;
             UnInstallRadioButton.Dock = DockStyle.Fill;
@@ -1581,6 +1583,357 @@ namespace LanneVan
                 // Leaving the language page for Welcome raises the tab change handler, which
                 // reapplies the page texts in the new language.
                 MenuTabControl.SelectedTab = WelcomeTabPage;
+            }
+        }
+
+        /// <summary>
+        /// Runs once on Load. The window starts in ENGLISH on the Welcome page, with the spooler's
+        /// ports read and the models of the product that the string tables name.
+        /// </summary>
+        public void UI_InitMainWindow()
+        {
+            // In the order of LanguageComboBox: DEUTSCH, ENGLISH.
+            UI_ResourceManager = new ResourceManager[] {
+                new ResourceManager("LanneVan.StrRes_DE", typeof(Form1).Assembly),
+                new ResourceManager("LanneVan.StrRes_EN", typeof(Form1).Assembly)};
+            UI_SelectedLanguage = 1;
+            UI_ChangeLanguage();
+            UI_GeneratePortList();
+            // The install options show once a model is chosen. They are hidden here, after the
+            // first layout, since Mono does not move a hidden anchored control with its page.
+            InstallTableLayoutPanel.Visible = false;
+            UI_CreateModelList(UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_ProductName"));
+            // The Welcome page is shown already, so no tab change sets its texts.
+            UI_MenuTabControlIndexChangeHandler();
+            AboutButton.Enabled = true;
+        }
+
+        /// <summary>
+        /// Sets every fixed text of the window in the language of UI_SelectedLanguage. The header
+        /// and the Back, Next and Cancel texts depend on the page and are set on each tab change.
+        /// </summary>
+        public void UI_ChangeLanguage()
+        {
+            AppWindowCaptionLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_AppWindowCaptionLabel");
+            this.Text = AppWindowCaptionLabel.Text;
+            ModelSelectLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_ModelSelectLabel");
+            ModelCheckingLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_ModelCheckingLabel");
+            InstallRadioButton.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstallRadioButton");
+            InstallAndAddPrinterRadioButton.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstallAndAddPrinterRadioButton");
+            UnInstallRadioButton.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_UnInstallRadioButton");
+            CurrentPortRadioButton.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_CurrentPortRadioButton");
+            NewPortRadioButton.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_NewPortRadioButton");
+            PortListLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_PortListLabel");
+            NWPortConfigCaptionLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_NWPortConfigCaptionLabel");
+            PCIPCaptionLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_PCIPCaptionLabel");
+            IPAddrLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_IPAddrLabel");
+            HostNameLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_HostNameLabel");
+            LangSelectLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_LangSelectLabel");
+            ToolVersionTextLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_ToolVersionTextLabel");
+            OSVersionTextLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_OSVersionTextLabel");
+            InstalledDriverVerTextLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstalledDriverVerTextLabel");
+            DriverPackageVersionLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_DriverPackageVersionLabel");
+            CopyRightLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_CopyRightLabel");
+        }
+
+        /// <summary>
+        /// With a model chosen, reads its installed driver version while "Checking ..." shows, then
+        /// shows the install options and sets Next as the Welcome page does.
+        /// </summary>
+        public void UI_ModelComboBoxHandler()
+        {
+            if (ModelComboBox.SelectedIndex != -1)
+            {
+                ModelCheckingLabel.Visible = true;
+                Application.DoEvents();
+                UI_ReadInstalledDriverVersion();
+                ModelCheckingLabel.Visible = false;
+                InstallTableLayoutPanel.Visible = true;
+                UI_MenuTabControlIndexChangeHandler();
+            }
+        }
+
+        /// <summary>
+        /// Shows in InstalledDriverVerNumLabel the version of the chosen model's installed driver,
+        /// as "major.minor.build.revision", or that none is installed.
+        /// </summary>
+        public void UI_ReadInstalledDriverVersion()
+        {
+            try
+            {
+                InstalledDriverVerNumLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_DriverNotInstalled");
+                foreach (WinSpool.DRIVER_INFO_6 Driver in UI_EnumSpooler<WinSpool.DRIVER_INFO_6>(delegate (IntPtr param_Buffer, uint param_BufferSize, out uint param_BytesNeeded, out uint param_Returned)
+                {
+                    return WinSpool.EnumPrinterDriversW(null, null, 6, param_Buffer, param_BufferSize, out param_BytesNeeded, out param_Returned);
+                }))
+                {
+                    if (String.Equals(Driver.pName, ModelComboBox.Text) == true)
+                    {
+                        ulong Version = Driver.dwlDriverVersion;
+                        InstalledDriverVerNumLabel.Text = (Version >> 48) + "." + ((Version >> 32) & 0xFFFF) + "." + ((Version >> 16) & 0xFFFF) + "." + (Version & 0xFFFF);
+                    }
+                }
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, AppWindowCaptionLabel.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private delegate bool UI_SpoolerEnumFunction(IntPtr param_Buffer, uint param_BufferSize, out uint param_BytesNeeded, out uint param_Returned);
+
+        /// <summary>
+        /// Runs a spooler enumeration twice: with no buffer it fails and tells the size needed,
+        /// then it fills a buffer of that size. Returns the structures in the spooler's order.
+        /// </summary>
+        private List<T> UI_EnumSpooler<T>(UI_SpoolerEnumFunction param_EnumFunction)
+        {
+            List<T> return_List = new List<T>();
+            uint BytesNeeded = 0;
+            uint Returned = 0;
+
+            param_EnumFunction(IntPtr.Zero, 0, out BytesNeeded, out Returned);
+            IntPtr Buffer = Marshal.AllocHGlobal((int)BytesNeeded);
+            try
+            {
+                if (param_EnumFunction(Buffer, BytesNeeded, out BytesNeeded, out Returned) == false)
+                {
+                    throw new Win32Exception();
+                }
+                for (int loop = 0; loop < Returned; loop++)
+                {
+                    return_List.Add(Marshal.PtrToStructure<T>(Buffer + loop * Marshal.SizeOf<T>()));
+                }
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(Buffer);
+            }
+            return return_List;
+        }
+
+        /// <summary>
+        /// Opens the About page with the versions of this program and the OS, the chosen model's
+        /// installed driver and the driver package inside this program.
+        /// </summary>
+        public void UI_AboutButtonHandler()
+        {
+            MenuTabControl.SelectedTab = AboutTabPage;
+            UI_GetSystemInformation();
+            UI_ReadInstalledDriverVersion();
+            try
+            {
+                // Windows names itself in the registry. Where that key is absent, as under Mono,
+                // the platform's name stands in.
+                Object ProductName = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion", "ProductName", null);
+                if (ProductName != null)
+                {
+                    OSVersionNameLabel.Text = ProductName.ToString();
+                }
+                else
+                {
+                    OSVersionNameLabel.Text = Environment.OSVersion.Platform.ToString();
+                }
+
+                DriverPackageVersionLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_DriverPackageVersionLabel");
+                using (StreamReader Package = new StreamReader(typeof(Form1).Assembly.GetManifestResourceStream("LanneVan.DriverPackage.inf")))
+                {
+                    String Line;
+                    while ((Line = Package.ReadLine()) != null)
+                    {
+                        // The version follows the date: "DriverVer=08/01/2026,1.2.5.10".
+                        if (Line.StartsWith("DriverVer") == true)
+                        {
+                            DriverPackageVersionLabel.Text += " " + Line.Substring(Line.IndexOf(',') + 1).Trim();
+                        }
+                    }
+                }
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, AppWindowCaptionLabel.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        /// <summary>
+        /// Fills PortComboBox with the names of the spooler's ports, in the spooler's order, with
+        /// none chosen.
+        /// </summary>
+        public void UI_GeneratePortList()
+        {
+            try
+            {
+                PortComboBox.Items.Clear();
+                foreach (WinSpool.PORT_INFO_1 Port in UI_EnumSpooler<WinSpool.PORT_INFO_1>(delegate (IntPtr param_Buffer, uint param_BufferSize, out uint param_BytesNeeded, out uint param_Returned)
+                {
+                    return WinSpool.EnumPortsW(null, 1, param_Buffer, param_BufferSize, out param_BytesNeeded, out param_Returned);
+                }))
+                {
+                    PortComboBox.Items.Add(Port.pName);
+                }
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, AppWindowCaptionLabel.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        /// <summary>
+        /// Adds a raw Standard TCP/IP port on 9100, named by HostNameTextBox, for the address in
+        /// the four boxes. On success the Port page shows it chosen in the port list; on failure
+        /// the error's message shows and the IP page stays.
+        /// </summary>
+        public unsafe void UI_CreateTCPPort()
+        {
+            IntPtr PortMonitor = IntPtr.Zero;
+            try
+            {
+                WinSpool.PORT_DATA_1 PortData = new WinSpool.PORT_DATA_1();
+                UI_CopyManagedStringToWcharArray(HostNameTextBox.Text, PortData.sztPortName);
+                UI_CopyManagedStringToWcharArray(IPTextBox1.Text + "." + IPTextBox2.Text + "." + IPTextBox3.Text + "." + IPTextBox4.Text, PortData.sztHostAddress);
+                PortData.dwVersion = 1;
+                PortData.dwProtocol = WinSpool.PROTOCOL_RAWTCP_TYPE;
+                PortData.cbSize = (uint)sizeof(WinSpool.PORT_DATA_1);
+                PortData.dwPortNumber = 9100;
+
+                WinSpool.PRINTER_DEFAULTS Defaults = new WinSpool.PRINTER_DEFAULTS();
+                Defaults.DesiredAccess = WinSpool.SERVER_ACCESS_ADMINISTER;
+                uint OutputNeeded = 0;
+                uint Status = 0;
+                if ((WinSpool.OpenPrinterW(",XcvMonitor Standard TCP/IP Port", out PortMonitor, ref Defaults) == false)
+                    || (WinSpool.XcvDataW(PortMonitor, "AddPort", (IntPtr)(&PortData), PortData.cbSize, IntPtr.Zero, 0, out OutputNeeded, out Status) == false))
+                {
+                    throw new Win32Exception();
+                }
+                if (Status != 0)
+                {
+                    throw new Win32Exception((int)Status);
+                }
+
+                UI_GeneratePortList();
+                PortComboBox.SelectedIndex = PortComboBox.Items.IndexOf(HostNameTextBox.Text);
+                CurrentPortRadioButton.Checked = true;
+                MenuTabControl.SelectedTab = PortTabPage;
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message, AppWindowCaptionLabel.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if (PortMonitor != IntPtr.Zero)
+                {
+                    WinSpool.ClosePrinter(PortMonitor);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Unpacks the driver package into a folder under the temp path, hands it to the spooler
+        /// and installs the chosen model's driver from it; with param_AddPrinter it also adds a
+        /// printer named after the model on the port chosen in PortComboBox. InstallStatusLabel
+        /// tells each step and any failure, and the unpacked folder is deleted afterwards.
+        /// </summary>
+        public void UI_InstallDriver(bool param_AddPrinter)
+        {
+            String ModelNameStr = ModelComboBox.Text;
+            // The name holds "Temp", which UI_DeleteDriverUnpackFolder requires.
+            String UnpackDirectoryPathStr = Path.Combine(Path.GetTempPath(), "LanneVanDriverTemp");
+            InstallStatusLabel.Text = String.Format(UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstallStatus_Installing"), ModelNameStr);
+            Application.DoEvents();
+            try
+            {
+                String InfPathStr = Path.Combine(Directory.CreateDirectory(UnpackDirectoryPathStr).FullName, "norrifen.inf");
+                using (Stream Package = typeof(Form1).Assembly.GetManifestResourceStream("LanneVan.DriverPackage.inf"))
+                using (FileStream InfFile = File.Create(InfPathStr))
+                {
+                    Package.CopyTo(InfFile);
+                }
+
+                StringBuilder DriverStoreInfPath = new StringBuilder(260);
+                uint DriverStoreInfPathLength = (uint)DriverStoreInfPath.Capacity;
+                int Result = WinSpool.UploadPrinterDriverPackageW(null, InfPathStr, null, 0, IntPtr.Zero, DriverStoreInfPath, ref DriverStoreInfPathLength);
+                if (Result == 0)
+                {
+                    Result = WinSpool.InstallPrinterDriverFromPackageW(null, DriverStoreInfPath.ToString(), ModelNameStr, null, 0);
+                }
+                if (Result != 0)
+                {
+                    // The spooler's HRESULTs wrap Win32 error codes in their low 16 bits.
+                    throw new Win32Exception(Result & 0xFFFF);
+                }
+                InstallStatusLabel.Text = String.Format(UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstallStatus_DriverInstalled"), ModelNameStr);
+
+                if (param_AddPrinter == true)
+                {
+                    WinSpool.PRINTER_INFO_2 PrinterInfo = new WinSpool.PRINTER_INFO_2();
+                    PrinterInfo.pPrinterName = ModelNameStr;
+                    PrinterInfo.pPortName = PortComboBox.Text;
+                    PrinterInfo.pDriverName = ModelNameStr;
+                    PrinterInfo.pPrintProcessor = "winprint";
+                    PrinterInfo.pDatatype = "RAW";
+                    IntPtr Printer = WinSpool.AddPrinterW(null, 2, ref PrinterInfo);
+                    if (Printer == IntPtr.Zero)
+                    {
+                        throw new Win32Exception();
+                    }
+                    WinSpool.ClosePrinter(Printer);
+                    InstallStatusLabel.Text += Environment.NewLine + String.Format(UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstallStatus_PrinterAdded"), ModelNameStr, PrinterInfo.pPortName);
+                }
+            }
+            catch (Exception exc)
+            {
+                InstallStatusLabel.Text += Environment.NewLine + String.Format(UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstallStatus_Failed"), exc.Message);
+            }
+            UI_DeleteDriverUnpackFolder(UnpackDirectoryPathStr);
+        }
+
+        /// <summary>
+        /// Removes the printer named after the chosen model where there is one, then the model's
+        /// driver. UninstallStatusLabel tells what was removed, or why nothing was.
+        /// </summary>
+        public void UI_UnInstallDriver()
+        {
+            String ModelNameStr = ModelComboBox.Text;
+            IntPtr Printer = IntPtr.Zero;
+            UninstallStatusLabel.Text = "";
+            try
+            {
+                WinSpool.PRINTER_DEFAULTS Defaults = new WinSpool.PRINTER_DEFAULTS();
+                Defaults.DesiredAccess = WinSpool.PRINTER_ALL_ACCESS;
+                // A model with no printer fails to open, and only its driver is removed.
+                if (WinSpool.OpenPrinterW(ModelNameStr, out Printer, ref Defaults) == true)
+                {
+                    try
+                    {
+                        if (WinSpool.DeletePrinter(Printer) == false)
+                        {
+                            throw new Win32Exception();
+                        }
+                    }
+                    finally
+                    {
+                        WinSpool.ClosePrinter(Printer);
+                    }
+                    UninstallStatusLabel.Text = String.Format(UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_UninstallStatus_PrinterRemoved"), ModelNameStr) + Environment.NewLine;
+                }
+
+                if (WinSpool.DeletePrinterDriverExW(null, null, ModelNameStr, WinSpool.DPD_DELETE_UNUSED_FILES, 0) == true)
+                {
+                    UninstallStatusLabel.Text += String.Format(UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_UninstallStatus_DriverRemoved"), ModelNameStr);
+                }
+                else if (Marshal.GetLastWin32Error() == WinSpool.ERROR_UNKNOWN_PRINTER_DRIVER)
+                {
+                    UninstallStatusLabel.Text += String.Format(UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_UninstallStatus_NotInstalled"), ModelNameStr);
+                }
+                else
+                {
+                    throw new Win32Exception();
+                }
+            }
+            catch (Exception exc)
+            {
+                UninstallStatusLabel.Text += String.Format(UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_UninstallStatus_Failed"), exc.Message);
             }
         }
 
