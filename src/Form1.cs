@@ -1634,6 +1634,13 @@ namespace LanneVan
             InstalledDriverVerTextLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstalledDriverVerTextLabel");
             DriverPackageVersionLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_DriverPackageVersionLabel");
             CopyRightLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_CopyRightLabel");
+            WelcomeTabPage.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_WelcomeTabPage");
+            PortTabPage.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_PortTabPage");
+            UninstallTabPage.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_UninstallTabPage");
+            InstallTabPage.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstallTabPage");
+            IPTabPage.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_IPTabPage");
+            LanguageTabPage.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_LanguageTabPage");
+            AboutTabPage.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_AboutTabPage");
         }
 
         /// <summary>

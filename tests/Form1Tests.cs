@@ -162,6 +162,7 @@ namespace LanneVan.Tests
             Assert.AreEqual("WelcomeTabPage", Page());
             Assert.AreEqual("Plug'n'Play-Druckertreiber installieren", Find<RadioButton>("InstallRadioButton").Text);
             Assert.AreEqual("Installierte Treiberversion:", Find<Label>("InstalledDriverVerTextLabel").Text);
+            Assert.AreEqual("Willkommen", Find<TabPage>("WelcomeTabPage").Text);
             Assert.AreEqual("Installieren", Find<Button>("NextButton").Text);
             Assert.AreEqual("Abbrechen", Find<Button>("CancelButton").Text);
         }
