@@ -205,10 +205,24 @@ static BOOL fail(int error)
     return 0;
 }
 
+/* Sets *pcbNeeded to the bytes of one structure a record followed by the records' names, and
+   tells whether a buffer of cbBuf bytes at buf holds them. */
+static int fits(const TABLE *t, size_t struct_size, const uint8_t *buf, DWORD cbBuf, DWORD *pcbNeeded)
+{
+    char name[MAX_LINE];
+    size_t needed = t->count * struct_size;
+    int i;
+    for (i = 0; i < t->count; i++) {
+        field(t->line[i], 0, name);
+        needed += utf16_size(name);
+    }
+    *pcbNeeded = (DWORD)needed;
+    return buf && cbBuf >= needed;
+}
+
 BOOL EnumPortsW(WCHAR *pName, DWORD Level, uint8_t *pPort, DWORD cbBuf, DWORD *pcbNeeded, DWORD *pcReturned)
 {
     TABLE *ports = malloc(sizeof(TABLE));
-    size_t needed;
     WCHAR *text;
     int i;
     (void)pName;
@@ -218,14 +232,7 @@ BOOL EnumPortsW(WCHAR *pName, DWORD Level, uint8_t *pPort, DWORD cbBuf, DWORD *p
         return fail(ERROR_INVALID_LEVEL);
     }
     load("ports.txt", ports);
-    needed = ports->count * sizeof(PORT_INFO_1);
-    for (i = 0; i < ports->count; i++) {
-        char name[MAX_LINE];
-        field(ports->line[i], 0, name);
-        needed += utf16_size(name);
-    }
-    *pcbNeeded = (DWORD)needed;
-    if (!pPort || cbBuf < needed) {
+    if (!fits(ports, sizeof(PORT_INFO_1), pPort, cbBuf, pcbNeeded)) {
         free(ports);
         return fail(ERROR_INSUFFICIENT_BUFFER);
     }
@@ -405,7 +412,6 @@ BOOL EnumPrinterDriversW(WCHAR *pName, WCHAR *pEnvironment, DWORD Level, uint8_t
 {
     TABLE *drivers = malloc(sizeof(TABLE));
     char name[MAX_LINE], version[MAX_LINE];
-    size_t needed;
     WCHAR *text;
     int i;
     (void)pName;
@@ -416,13 +422,7 @@ BOOL EnumPrinterDriversW(WCHAR *pName, WCHAR *pEnvironment, DWORD Level, uint8_t
         return fail(ERROR_INVALID_LEVEL);
     }
     load("drivers.txt", drivers);
-    needed = drivers->count * sizeof(DRIVER_INFO_6);
-    for (i = 0; i < drivers->count; i++) {
-        field(drivers->line[i], 0, name);
-        needed += utf16_size(name);
-    }
-    *pcbNeeded = (DWORD)needed;
-    if (!pDriverInfo || cbBuf < needed) {
+    if (!fits(drivers, sizeof(DRIVER_INFO_6), pDriverInfo, cbBuf, pcbNeeded)) {
         free(drivers);
         return fail(ERROR_INSUFFICIENT_BUFFER);
     }
