@@ -151,7 +151,8 @@ static void load(const char *file, TABLE *t)
     fclose(f);
 }
 
-static void save(const char *file, const TABLE *t)
+/* Tells whether the records were written. */
+static int save(const char *file, const TABLE *t)
 {
     char path[MAX_LINE];
     FILE *f;
@@ -159,10 +160,10 @@ static void save(const char *file, const TABLE *t)
     state_path(path, file);
     f = fopen(path, "w");
     if (!f)
-        return;
+        return 0;
     for (i = 0; i < t->count; i++)
         fprintf(f, "%s\n", t->line[i]);
-    fclose(f);
+    return fclose(f) == 0;
 }
 
 /* Field number field (from 0) of a record, into out. */
@@ -312,7 +313,8 @@ BOOL XcvDataW(void *hXcv, const WCHAR *pszDataName, uint8_t *pInputData, DWORD c
     to_utf8(port->sztHostAddress, address, sizeof address);
     ports = malloc(sizeof(TABLE));
     load("ports.txt", ports);
-    if (!name[0] || !is_ipv4(address)) {
+    /* A record is one line of tab-separated fields, so a name holds neither. */
+    if (!name[0] || name[strcspn(name, "\t\r\n")] || !is_ipv4(address)) {
         *pdwStatus = ERROR_INVALID_PARAMETER;
     } else if (find(ports, 0, name) >= 0) {
         *pdwStatus = ERROR_ALREADY_EXISTS;
@@ -320,8 +322,7 @@ BOOL XcvDataW(void *hXcv, const WCHAR *pszDataName, uint8_t *pInputData, DWORD c
         *pdwStatus = ERROR_INVALID_PARAMETER;
     } else {
         snprintf(ports->line[ports->count++], MAX_LINE, "%s\t%s\t%u", name, address, port->dwPortNumber);
-        save("ports.txt", ports);
-        *pdwStatus = 0;
+        *pdwStatus = save("ports.txt", ports) ? 0 : ERROR_FILE_NOT_FOUND;
     }
     free(ports);
     return 1;
@@ -370,6 +371,7 @@ HRESULT InstallPrinterDriverFromPackageW(const WCHAR *pszServer, const WCHAR *ps
     char inf[MAX_LINE], driver[MAX_LINE], model[MAX_LINE + 2], line[MAX_LINE];
     unsigned major = 0, minor = 0, build = 0, revision = 0;
     int named = 0, i;
+    HRESULT result = 0;
     TABLE *drivers;
     FILE *f;
     (void)pszServer;
@@ -401,10 +403,11 @@ HRESULT InstallPrinterDriverFromPackageW(const WCHAR *pszServer, const WCHAR *ps
         snprintf(drivers->line[i], MAX_LINE, "%s\t%llu\t%s", driver,
                  (unsigned long long)(((uint64_t)(major & 0xFFFF) << 48) | ((uint64_t)(minor & 0xFFFF) << 32) |
                                       ((uint64_t)(build & 0xFFFF) << 16) | (revision & 0xFFFF)), inf);
-        save("drivers.txt", drivers);
+        if (!save("drivers.txt", drivers))
+            result = HRESULT_FROM_WIN32(ERROR_FILE_NOT_FOUND);
     }
     free(drivers);
-    return 0;
+    return result;
 }
 
 BOOL EnumPrinterDriversW(WCHAR *pName, WCHAR *pEnvironment, DWORD Level, uint8_t *pDriverInfo, DWORD cbBuf,
@@ -477,8 +480,12 @@ void *AddPrinterW(WCHAR *pName, DWORD Level, uint8_t *pPrinter)
         return NULL;
     }
     snprintf(t->line[t->count++], MAX_LINE, "%s\t%s\t%s", printer, port, driver);
-    save("printers.txt", t);
+    error = save("printers.txt", t) ? 0 : ERROR_FILE_NOT_FOUND;
     free(t);
+    if (error) {
+        fail(error);
+        return NULL;
+    }
     h = calloc(1, sizeof(HANDLE_DATA));
     strcpy(h->name, printer);
     return h;
@@ -499,9 +506,9 @@ BOOL DeletePrinter(void *hPrinter)
         return fail(ERROR_INVALID_PRINTER_NAME);
     }
     remove_record(printers, i);
-    save("printers.txt", printers);
+    i = save("printers.txt", printers);
     free(printers);
-    return 1;
+    return i ? 1 : fail(ERROR_FILE_NOT_FOUND);
 }
 
 BOOL DeletePrinterDriverExW(WCHAR *pName, WCHAR *pEnvironment, WCHAR *pDriverName, DWORD dwDeleteFlag,
@@ -525,7 +532,8 @@ BOOL DeletePrinterDriverExW(WCHAR *pName, WCHAR *pEnvironment, WCHAR *pDriverNam
         error = ERROR_PRINTER_DRIVER_IN_USE;
     else {
         remove_record(drivers, i);
-        save("drivers.txt", drivers);
+        if (!save("drivers.txt", drivers))
+            error = ERROR_FILE_NOT_FOUND;
     }
     free(drivers);
     free(printers);

@@ -237,6 +237,7 @@ namespace LanneVan.Tests
 
         [TestCase("300", "127_0_0_300")]
         [TestCase("9", "LPT1:")]
+        [TestCase("9", "127_0_0_9\r\n")]
         public void RefusedPortGivesAMessageAndCreatesNothing(String param_Octet4, String param_PortName)
         {
             EnterAddress(param_Octet4);
@@ -245,6 +246,15 @@ namespace LanneVan.Tests
             Assert.AreEqual("IPTabPage", Page());
             Restart();
             Assert.AreEqual(3, Find<ComboBox>("PortComboBox").Items.Count);
+        }
+
+        [Test]
+        public void PortThatTheSpoolerCannotKeepGivesAMessage()
+        {
+            Environment.SetEnvironmentVariable("WINSPOOL_DIR", Path.Combine(SpoolerDir, "Missing"));
+            EnterAddress("9");
+            Assert.AreEqual(1, ClickClosingMessages("NextButton"));
+            Assert.AreEqual("IPTabPage", Page());
         }
 
         [Test]
