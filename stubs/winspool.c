@@ -151,8 +151,8 @@ static void load(const char *file, TABLE *t)
     fclose(f);
 }
 
-/* Tells whether the records were written. */
-static int save(const char *file, const TABLE *t)
+/* Writes the records back; returns 0, or the error when the file cannot be written. */
+static DWORD save(const char *file, const TABLE *t)
 {
     char path[MAX_LINE];
     FILE *f;
@@ -160,10 +160,10 @@ static int save(const char *file, const TABLE *t)
     state_path(path, file);
     f = fopen(path, "w");
     if (!f)
-        return 0;
+        return ERROR_FILE_NOT_FOUND;
     for (i = 0; i < t->count; i++)
         fprintf(f, "%s\n", t->line[i]);
-    return fclose(f) == 0;
+    return fclose(f) == 0 ? 0 : ERROR_FILE_NOT_FOUND;
 }
 
 /* Field number field (from 0) of a record, into out. */
@@ -322,7 +322,7 @@ BOOL XcvDataW(void *hXcv, const WCHAR *pszDataName, uint8_t *pInputData, DWORD c
         *pdwStatus = ERROR_INVALID_PARAMETER;
     } else {
         snprintf(ports->line[ports->count++], MAX_LINE, "%s\t%s\t%u", name, address, port->dwPortNumber);
-        *pdwStatus = save("ports.txt", ports) ? 0 : ERROR_FILE_NOT_FOUND;
+        *pdwStatus = save("ports.txt", ports);
     }
     free(ports);
     return 1;
@@ -371,7 +371,7 @@ HRESULT InstallPrinterDriverFromPackageW(const WCHAR *pszServer, const WCHAR *ps
     char inf[MAX_LINE], driver[MAX_LINE], model[MAX_LINE + 2], line[MAX_LINE];
     unsigned major = 0, minor = 0, build = 0, revision = 0;
     int named = 0, i;
-    HRESULT result = 0;
+    DWORD error = 0;
     TABLE *drivers;
     FILE *f;
     (void)pszServer;
@@ -403,11 +403,10 @@ HRESULT InstallPrinterDriverFromPackageW(const WCHAR *pszServer, const WCHAR *ps
         snprintf(drivers->line[i], MAX_LINE, "%s\t%llu\t%s", driver,
                  (unsigned long long)(((uint64_t)(major & 0xFFFF) << 48) | ((uint64_t)(minor & 0xFFFF) << 32) |
                                       ((uint64_t)(build & 0xFFFF) << 16) | (revision & 0xFFFF)), inf);
-        if (!save("drivers.txt", drivers))
-            result = HRESULT_FROM_WIN32(ERROR_FILE_NOT_FOUND);
+        error = save("drivers.txt", drivers);
     }
     free(drivers);
-    return result;
+    return error ? HRESULT_FROM_WIN32(error) : 0;
 }
 
 BOOL EnumPrinterDriversW(WCHAR *pName, WCHAR *pEnvironment, DWORD Level, uint8_t *pDriverInfo, DWORD cbBuf,
@@ -480,7 +479,7 @@ void *AddPrinterW(WCHAR *pName, DWORD Level, uint8_t *pPrinter)
         return NULL;
     }
     snprintf(t->line[t->count++], MAX_LINE, "%s\t%s\t%s", printer, port, driver);
-    error = save("printers.txt", t) ? 0 : ERROR_FILE_NOT_FOUND;
+    error = save("printers.txt", t);
     free(t);
     if (error) {
         fail(error);
@@ -495,7 +494,7 @@ BOOL DeletePrinter(void *hPrinter)
 {
     HANDLE_DATA *h = hPrinter;
     TABLE *printers;
-    int i;
+    int i, error;
     if (!h || h->is_monitor)
         return fail(ERROR_INVALID_HANDLE);
     printers = malloc(sizeof(TABLE));
@@ -506,9 +505,9 @@ BOOL DeletePrinter(void *hPrinter)
         return fail(ERROR_INVALID_PRINTER_NAME);
     }
     remove_record(printers, i);
-    i = save("printers.txt", printers);
+    error = save("printers.txt", printers);
     free(printers);
-    return i ? 1 : fail(ERROR_FILE_NOT_FOUND);
+    return error ? fail(error) : 1;
 }
 
 BOOL DeletePrinterDriverExW(WCHAR *pName, WCHAR *pEnvironment, WCHAR *pDriverName, DWORD dwDeleteFlag,
@@ -532,8 +531,7 @@ BOOL DeletePrinterDriverExW(WCHAR *pName, WCHAR *pEnvironment, WCHAR *pDriverNam
         error = ERROR_PRINTER_DRIVER_IN_USE;
     else {
         remove_record(drivers, i);
-        if (!save("drivers.txt", drivers))
-            error = ERROR_FILE_NOT_FOUND;
+        error = save("drivers.txt", drivers);
     }
     free(drivers);
     free(printers);
