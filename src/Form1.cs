@@ -1135,10 +1135,9 @@ namespace LanneVan
 
         public void UI_NextButtonHandler()
         {
-            bool true_val = true;
             if (MenuTabControl.SelectedTab == WelcomeTabPage)
             {
-                if (InstallRadioButton.Checked == true_val)
+                if (InstallRadioButton.Checked == true)
                 {
                     // The tab switch comes first, and DoEvents lets the status page paint before
                     // the install call blocks the UI thread.
@@ -1149,11 +1148,11 @@ namespace LanneVan
                     // work returns, and by then it reads Finish.
                     CancelButton.Enabled = true;
                 }
-                else if (InstallAndAddPrinterRadioButton.Checked == true_val)
+                else if (InstallAndAddPrinterRadioButton.Checked == true)
                 {
                     MenuTabControl.SelectedTab = PortTabPage;
                 }
-                else if (UnInstallRadioButton.Checked == true_val)
+                else if (UnInstallRadioButton.Checked == true)
                 {
                     MenuTabControl.SelectedTab = UninstallTabPage;
                     Application.DoEvents();
@@ -1493,10 +1492,8 @@ namespace LanneVan
         public String UI_GetLocalIPAddressAndSubnetMask(bool param_Subnet)
         {
             String return_Info_Str = "";
-            bool true_val = true;
             bool GetValidIPAndSubnetMask = false;
 
-            return_Info_Str = "";
             try
             {
                 NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
@@ -1531,7 +1528,7 @@ namespace LanneVan
                         }
                     }
 
-                    if (GetValidIPAndSubnetMask == true_val)
+                    if (GetValidIPAndSubnetMask == true)
                     {
                         break;
                     }
