@@ -105,10 +105,9 @@ namespace LanneVan
 
         private void DisposeComponents()
         {
-            var container = this.components;
-            if (container != null)
+            if (this.components != null)
             {
-                container.Dispose();
+                this.components.Dispose();
             }
         }
 
@@ -1400,9 +1399,8 @@ namespace LanneVan
         public unsafe void UI_CopyManagedStringToWcharArray(String param_ManagedStr, Char *param_WcharArray)
         {
             int loop = 0;
-            int param_ManagedStr_Length = param_ManagedStr.Length;
 
-            for (loop = 0; loop < param_ManagedStr_Length; ++loop)
+            for (loop = 0; loop < param_ManagedStr.Length; ++loop)
             {
                 param_WcharArray[loop] = param_ManagedStr[loop];
             }
@@ -1435,7 +1433,7 @@ namespace LanneVan
 
             if (FormMoveActivated == true)
             {
-                var loc = new System.Drawing.Point(FormLocation.X + diff_XAxis, FormLocation.Y + diff_YAxis);
+                var loc = new Point(FormLocation.X + diff_XAxis, FormLocation.Y + diff_YAxis);
                 this.Location = loc;
                 FormLocation = loc;
                 Application.DoEvents();
@@ -1457,7 +1455,7 @@ namespace LanneVan
                 {
                     Architecture = " [32 bit application]";
                 }
-                ToolVersionNumberLabel.Text = (UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstallerVersion") + Architecture);
+                ToolVersionNumberLabel.Text = UI_ResourceManager[UI_SelectedLanguage].GetString("StrRes_InstallerVersion") + Architecture;
 
                 if (Environment.Is64BitOperatingSystem == true)
                 {
