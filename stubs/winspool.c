@@ -166,11 +166,11 @@ static DWORD save(const char *file, const TABLE *t)
     return fclose(f) == 0 ? 0 : ERROR_FILE_NOT_FOUND;
 }
 
-/* Field number field (from 0) of a record, into out. */
-static void field(const char *record, int field, char *out)
+/* Field number column (from 0) of a record, into out. */
+static void field(const char *record, int column, char *out)
 {
     size_t len;
-    while (field-- > 0 && (record = strchr(record, '\t')))
+    while (column-- > 0 && (record = strchr(record, '\t')))
         record++;
     if (!record) {
         out[0] = '\0';
